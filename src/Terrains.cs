@@ -1,0 +1,160 @@
+using System;
+using UnityEngine;
+
+// Token: 0x0200014A RID: 330
+[Serializable]
+public class Terrains : MonoBehaviour
+{
+	// Token: 0x06000AEB RID: 2795 RVA: 0x00050154 File Offset: 0x0004E354
+	public virtual void Start()
+	{
+		// Kept so GameBack can return the segment to its starting place.
+		this.BeFormTransform = base.transform.position;
+		ChoseCoinWay[] componentsInChildren = base.GetComponentsInChildren<ChoseCoinWay>();
+		this.TerrainsGOA = new GameObject[componentsInChildren.Length];
+		for (int i = 0; i < componentsInChildren.Length; i++)
+		{
+			this.TerrainsGOA[i] = componentsInChildren[i].gameObject;
+		}
+	}
+
+	// Token: 0x06000AEC RID: 2796 RVA: 0x000501B0 File Offset: 0x0004E3B0
+	public virtual void Update()
+	{
+		// UpdateTerrainsCall starts true, so every segment builds once when the game begins. The
+		// first segment to build clears it.
+		if (Terrains.UpdateTerrainsCall && Rolecontrol.GameStar)
+		{
+			this.UpdateTerrains = true;
+		}
+		// Each segment keeps its own addpd but difficulty is static and shared. With several
+		// segments it can rise more than once per 100 units. It stops increasing at 90.
+		if (Terrains.difficulty < 90 && Rolecontrol.GameStar && this.Player.position.z > this.addpd)
+		{
+			this.addpd = this.Player.position.z + 100f;
+			Terrains.difficulty++;
+		}
+		if (Rolecontrol.GameBack)
+		{
+			Terrains.difficulty = 0;
+			base.transform.position = this.BeFormTransform;
+			this.UpdateTerrains = true;
+		}
+		if (this.UpdateTerrains && Rolecontrol.GameStar)
+		{
+			// Range(0, 100) yields 0 to 99, so the complex chance is (difficulty+1)%: 1% at 0 and
+			// 91% at 90. The MapGenManager test flag forces complex.
+			if (UnityEngine.Random.Range(0, 100) <= Terrains.difficulty || MapGenManager.inst.全复杂地形测试)
+			{
+				this.straightline = false;
+				this.DoUpdateTerrains();
+			}
+			else
+			{
+				// The line builder only acts if straightline was already true before this call.
+				// After a complex build, the first straight pick leaves UpdateTerrains set and the
+				// roll repeats next frame.
+				this.DoUpdateTerrainsLine();
+				this.straightline = true;
+			}
+		}
+	}
+
+	// Token: 0x06000AED RID: 2797 RVA: 0x000502AC File Offset: 0x0004E4AC
+	public virtual void DoUpdateTerrains()
+	{
+		float x = 0f;
+		for (int i = 0; i < this.TerrainsGOA.Length; i++)
+		{
+			// A fresh offset is drawn per child; only its sign matters. Negative goes to lane
+			// -2.5, zero to 0, positive to 2.5.
+			MapGenManager.inst.生成复杂地形偏移();
+			int 下一个地形偏移点 = MapGenManager.inst.下一个地形偏移点;
+			if (下一个地形偏移点 < 0)
+			{
+				x = -2.5f;
+			}
+			if (下一个地形偏移点 == 0)
+			{
+				x = 0f;
+			}
+			if (下一个地形偏移点 > 0)
+			{
+				x = 2.5f;
+			}
+			float x2 = x;
+			Vector3 position = this.TerrainsGOA[i].transform.position;
+			position.x = x2;
+			this.TerrainsGOA[i].transform.position = position;
+			((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).ChoseWayUp = true;
+			((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).DoGenerate();
+		}
+		this.UpdateTerrains = false;
+		Terrains.UpdateTerrainsCall = false;
+	}
+
+	// Token: 0x06000AEE RID: 2798 RVA: 0x000503B0 File Offset: 0x0004E5B0
+	public virtual void DoUpdateTerrainsLine()
+	{
+		if (this.UpdateTerrains && this.straightline)
+		{
+			UnityEngine.Debug.Log(string.Concat(new object[]
+			{
+				"直线地形生成:",
+				base.name,
+				" z=",
+				base.transform.position.z
+			}));
+			for (int i = 0; i < this.TerrainsGOA.Length; i++)
+			{
+				int x = 0;
+				Vector3 position = this.TerrainsGOA[i].transform.position;
+				position.x = (float)x;
+				this.TerrainsGOA[i].transform.position = position;
+				((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).ChoseWayUp = true;
+				((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).DoGenerate();
+			}
+			this.UpdateTerrains = false;
+			Terrains.UpdateTerrainsCall = false;
+		}
+	}
+
+	// Token: 0x06000AEF RID: 2799 RVA: 0x000504B4 File Offset: 0x0004E6B4
+	public virtual void OnTriggerExit(Collider Players)
+	{
+		// Recycles once the player is more than 50 past the segment origin. For example, a segment
+		// at z 100 left at player z 160 jumps to z 300 and rebuilds.
+		if (this.Player.position.z > base.transform.position.z + 50f && Players.GetComponent<Collider>().tag == "Player")
+		{
+			float z = base.transform.position.z + 200f;
+			Vector3 position = base.transform.position;
+			position.z = z;
+			base.transform.position = position;
+			this.UpdateTerrains = true;
+		}
+	}
+
+	// Token: 0x04000BAE RID: 2990
+	public GameObject[] TerrainsGOA = new GameObject[0];
+
+	// Token: 0x04000BAF RID: 2991
+	public Transform Player;
+
+	// Token: 0x04000BB0 RID: 2992
+	public bool straightline;
+
+	// Token: 0x04000BB1 RID: 2993
+	public static int difficulty;
+
+	// Token: 0x04000BB2 RID: 2994
+	public bool UpdateTerrains;
+
+	// Token: 0x04000BB3 RID: 2995
+	public static bool UpdateTerrainsCall = true;
+
+	// Token: 0x04000BB4 RID: 2996
+	private float addpd;
+
+	// Token: 0x04000BB5 RID: 2997
+	private Vector3 BeFormTransform;
+}

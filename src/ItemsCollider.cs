@@ -55,6 +55,12 @@ public class ItemsCollider : MonoBehaviour {
         // Stone, Terrains and TerrainsStone only play a sound; Land kills, and Boat and BlackWater
         // kill unless a rocket is stored.
         switch (Tragger.GetComponent<Collider>().tag) {
+            case "Coins":
+                SceneUI.SceneCoin += 1;
+                Rolecontrol.当局吃到的金币数量 += 1;
+                SceneUI.CoinSound = true;
+                Tragger.gameObject.SetActive(false);
+                break;
             case "BigCoins":
                 BigCoins();
                 break;

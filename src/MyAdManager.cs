@@ -96,6 +96,8 @@ public class MyAdManager : MonoBehaviour
     void Start()
     {
         LoadNormalRewardAdV();
+        SetSplashUserData();
+        LoadBannerAd();
         return;
     }
 

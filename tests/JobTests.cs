@@ -312,3 +312,30 @@ public class JobTests
         Assert.Contains("请输入十个整数:", output);
     }
 }
+
+/// <summary>Rules of a run that only show across frames, through the host.</summary>
+public class RunRuleTests
+{
+    [Fact]
+    public void A_stop_back_stops_a_knock_back_and_a_terrain_wall_bounces_a_lane_move_back()
+    {
+        var output = Host.Start(Host.Run + "key D\nwait 0.2\nkey D\n" + string.Concat(Enumerable.Repeat("wait 0.1\nshow Player\n", 30))
+            + "key W\nwait 0.2\nkey W\nwait 0.5\nshow Player\n");
+        Assert.Contains("sound: Stone", output);
+        var player = Host.Vectors(output, "position=");
+        Assert.DoesNotContain(Enumerable.Range(1, player.Length - 1), i => player[i][2] < player[i - 1][2]);
+        Assert.Equal(new[] { 5f, 4f }, player.Last().Take(2));
+    }
+
+    [Fact]
+    public void After_one_revive_the_next_failure_ends_the_run()
+    {
+        const string leftTop = "key A\nwait 0.2\nkey A\nwait 0.2\nkey W\nwait 0.2\nkey W\n";
+        var output = Host.Start(Host.Run + leftTop + "wait 3\nclick ReviveButton\nwait 0.2\n" + leftTop + "wait 4\nshow\n");
+        Assert.Contains("继续游戏", output);
+        var last = output.Substring(output.LastIndexOf("-- "));
+        Assert.DoesNotContain("RevivePrompt", last);
+        Assert.Contains("label NameText:", last);
+        Assert.Equal(1, Host.Count(output, "sound: GameOver"));
+    }
+}

@@ -29,7 +29,7 @@ public static class Program
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             try { Command(line, output); }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException)
             {
                 output.WriteLine("bad command: " + line + " (" + e.Message + ")");
             }
@@ -72,12 +72,13 @@ public static class Program
                 var button = Engine.Objects.FirstOrDefault(o => o.name == arg && o.activeInHierarchy && o.GetComponent<UIButtonMessage>());
                 var ui = button ? button.GetComponent<UIButton>() : null;
                 if (!button) output.WriteLine("no button on screen: " + arg);
-                else if (ui && !ui.isEnabled) output.WriteLine("button disabled: " + arg);
+                else if ((ui && !(ui.enabled && ui.isEnabled)) || !button.GetComponent<UIButtonMessage>().enabled) output.WriteLine("button disabled: " + arg);
                 else button.SendMessage("OnClick");
                 Frames(1);
                 break;
             case "type":
-                SceneUI.inst.Nametext.text = arg;
+                if (Engine.SceneName != "Playing") output.WriteLine("no name field in " + Engine.SceneName);
+                else SceneUI.inst.Nametext.text = arg;
                 Frames(1);
                 break;
             case "set":

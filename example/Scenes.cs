@@ -211,9 +211,12 @@ public static class Scenes
         var side = Obj("SideItems", pp);
         side.AddComponent<SideItemPanelUI>();
         side.AddComponent<NodeLayoutHelper>().间隔 = -60;
-        foreach (var item in new[] { "尾巴", "磁铁", "螺旋桨", "盾牌" })
+        var sideItems = new[] { "尾巴", "磁铁", "螺旋桨", "盾牌" };
+        for (int i = 0; i < sideItems.Length; i++)
         {
+            string item = sideItems[i];
             var b = Button(item, side.transform, player, "Player_UseGameIngItem_" + item);
+            b.transform.localPosition = new Vector3(0, -60 * i, 0);
             b.AddComponent<GamePlayerItemShowUI>().道具名字 = item;
             Label("数量文本", b.transform, "x0");
         }

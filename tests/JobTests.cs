@@ -281,7 +281,7 @@ public class JobTests
     public void Effects_move_spin_pulse_rotate_and_lay_out()
     {
         var output = Host.Start(Host.Playing + "show Sea\nshow Sun\nshow StartButton\nshow Signpost\nwait 0.3\nshow Sea\nshow Sun\nshow StartButton\nshow BigCoins\nwait 5\nshow Signpost\n"
-            + "key Space\nwait 1.1\nkey D\nwait 0.2\nkey W\nwait 5\nshow 尾巴\n");
+            + "key Space\nwait 1.1\nkey D\nwait 0.2\nkey D\nwait 0.2\nkey W\nwait 5\nshow 盾牌\n");
         var sea = Host.Vectors(output, "Sea: active=True position=");
         Assert.NotEqual(sea[0][0], sea[1][0]);
         var light = output.Split('\n').Where(l => l.StartsWith("Sun light")).ToArray();
@@ -291,7 +291,7 @@ public class JobTests
         Assert.NotEqual(0f, Host.Vectors(Host.Of(output, "BigCoins"), "angles=")[0][1]);
         var signpost = Host.Vectors(Host.Of(output, "Signpost"), "angles=");
         Assert.Equal(new[] { 30f, 45f, 10f }, signpost[1].Select(a => (float)System.Math.Round(a, 1)));
-        Assert.Equal(0f, Host.Vectors(output, "尾巴: active=True position=").Single()[1], 1);
+        Assert.Equal(0f, Host.Vectors(output, "盾牌: active=True position=").Single()[1], 1);
     }
 
     [Fact]

@@ -6,11 +6,11 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public class Tween
+    public abstract class Tween
     {
         internal object target;
         internal bool autoKill = true;
-        internal virtual bool Advance(float dt) { return true; }
+        internal abstract bool Advance(float dt);
     }
 
     public class Tweener : Tween

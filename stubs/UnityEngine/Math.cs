@@ -90,7 +90,7 @@ namespace UnityEngine
         {
             float d = (float)(rad * 180.0 / Math.PI) % 360f;
             if (d < 0) d += 360f;
-            return d >= 360f ? 0f : d;
+            return d >= 360f ? 0f : d + 0f;
         }
 
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }

@@ -163,7 +163,9 @@ public class RuleTests
         }
 
         map.出现空白金币的几率 = 100;
-        Assert.All(Enumerable.Range(0, 20).Select(_ => map.NextCoinWay()).Skip(4), w => Assert.Equal(-1, w));
+        var blank = Enumerable.Range(0, 20).Select(_ => map.NextCoinWay()).ToList();
+        Assert.InRange(blank.IndexOf(-1), 0, 3);
+        Assert.All(blank.Skip(blank.IndexOf(-1)), w => Assert.Equal(-1, w));
     }
 
     [Fact]

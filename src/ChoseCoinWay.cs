@@ -18,6 +18,7 @@ public class ChoseCoinWay : MonoBehaviour
         ChoseWayUp = false;
 
         int way = MapGenManager.inst.NextCoinWay();
+        Vector2Int cell = WayPositionHelper.index_to_xy(way);
         foreach (GameObject coin in Coins)
         {
             if (way == -1)
@@ -26,7 +27,6 @@ public class ChoseCoinWay : MonoBehaviour
                 continue;
             }
             // Lanes are 2.5 apart, the steps Rolecontrol moves by; the middle column is the row's x.
-            Vector2Int cell = WayPositionHelper.index_to_xy(way);
             Vector3 p = coin.transform.localPosition;
             p.x = (cell.x - 1) * 2.5f;
             p.y = 1.5f + cell.y * 2.5f;

@@ -8,7 +8,6 @@ public class FixedToast : MonoBehaviour
 {
     public static FixedToast inst;
     public UILabel label;
-    public float ShowTime = 2f;
     float hideTime;
 
     void Awake()
@@ -20,7 +19,7 @@ public class FixedToast : MonoBehaviour
     {
         label.text = text;
         label.gameObject.SetActive(true);
-        hideTime = Time.time + ShowTime;
+        hideTime = Time.time + 2f;
     }
 
     void Update()

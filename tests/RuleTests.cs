@@ -6,6 +6,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
+// The game keeps its state in statics for the whole process, as in the engine: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>The rules the jobs rest on, through the game's own classes in this process.</summary>
 public class RuleTests
 {

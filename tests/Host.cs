@@ -13,7 +13,15 @@ static class Host
     public const string Playing = "wait 2.5\n";
     public const string Run = Playing + "key Space\nwait 1.1\n";
 
-    public static string Start(string script, string scene = null, string prefs = null)
+    /// <summary>The path of a PlayerPrefs file that does not exist yet.</summary>
+    public static string NewPrefs()
+    {
+        var path = Path.GetTempFileName();
+        File.Delete(path);
+        return path;
+    }
+
+    public static string Start(string script, string scene = null)
     {
         var psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "example.dll") + (scene == null ? "" : " " + scene))
         {
@@ -22,12 +30,7 @@ static class Host
             UseShellExecute = false,
             StandardOutputEncoding = Encoding.UTF8,
         };
-        if (prefs == null)
-        {
-            prefs = Path.GetTempFileName();
-            File.Delete(prefs);
-        }
-        psi.Environment["RUNNER_PREFS"] = prefs;
+        psi.Environment["RUNNER_PREFS"] = NewPrefs();
         psi.Environment["RUNNER_SEED"] = "7";
         using var p = Process.Start(psi);
         p.StandardInput.Write(script);

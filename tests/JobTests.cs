@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -7,13 +6,6 @@ public class JobTests
 {
     // Lane moves made right after the start, before the first items 30 units into a segment (z 80).
     const string LeftTop = "key A\nwait 0.2\nkey A\nwait 0.2\nkey W\nwait 0.2\nkey W\nwait 0.2\n";
-
-    static string Prefs()
-    {
-        var path = Path.GetTempFileName();
-        File.Delete(path);
-        return path;
-    }
 
     static string Frames(int n, string command = "show") { return string.Concat(Enumerable.Repeat("wait 0.0167\n" + command + "\n", n)); }
 
@@ -203,8 +195,7 @@ public class JobTests
     [Fact]
     public void Game_over_banks_the_coins_once_and_goes_back_to_start()
     {
-        var prefs = Prefs();
-        var output = Host.Start(Host.Run + "key W\nwait 8\nclick PauseButton\nclick RestartButton\nwait 0.5\ntype ann\nclick OkButton\nwait 1\nshow\nkey Space\nwait 0.5\nclick ShopButton\nshow\n", prefs: prefs);
+        var output = Host.Start(Host.Run + "key W\nwait 8\nclick PauseButton\nclick RestartButton\nwait 0.5\ntype ann\nclick OkButton\nwait 1\nshow\nkey Space\nwait 0.5\nclick ShopButton\nshow\n");
         Assert.Equal(1, Host.Count(output, "sound: GameOver"));
         string score = Host.Labels(output, "DeadScore").Single();
         Assert.Equal(score, Host.Labels(output, "Score").First());
@@ -229,9 +220,8 @@ public class JobTests
     [Fact]
     public void Double_coin_ad_adds_the_run_coins_again_once()
     {
-        var prefs = Prefs();
         var output = Host.Start(Host.Run + "key W\nwait 8\nclick PauseButton\nclick RestartButton\ntype ann\nclick OkButton\nwait 0.5\nclick DoubleCoinButton\nwait 0.5\nshow\nclick DoubleCoinButton\n"
-            + "key Space\nwait 0.2\nclick ShopButton\nshow\n", prefs: prefs);
+            + "key Space\nwait 0.2\nclick ShopButton\nshow\n");
         int coins = int.Parse(Host.Labels(output, "Coins").First());
         Assert.True(coins > 0);
         Assert.Equal("金币+" + coins, Host.Labels(output, "ToastText").First());

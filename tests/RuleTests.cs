@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -14,9 +13,7 @@ public class RuleTests
 {
     static RuleTests()
     {
-        var prefs = Path.GetTempFileName();
-        File.Delete(prefs);
-        Environment.SetEnvironmentVariable("RUNNER_PREFS", prefs);
+        Environment.SetEnvironmentVariable("RUNNER_PREFS", Host.NewPrefs());
     }
 
     static object Call(object target, string method, params object[] args)

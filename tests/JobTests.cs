@@ -5,7 +5,9 @@ using Xunit;
 public class JobTests
 {
     // Lane moves made right after the start, before the first items 30 units into a segment (z 80).
-    const string LeftTop = "key A\nwait 0.2\nkey A\nwait 0.2\nkey W\nwait 0.2\nkey W\nwait 0.2\n";
+    internal const string LeftTop = "key A\nwait 0.2\nkey A\nwait 0.2\nkey W\nwait 0.2\nkey W\nwait 0.2\n";
+    // Into the fish-tail lane (x 2.5, height 4): one tail at z 80 runs, the next at z 130 is banked.
+    const string BankFishTail = "key D\nwait 0.2\nkey W\nwait 5\n";
 
     static string Frames(int n, string command = "show") { return string.Concat(Enumerable.Repeat("wait 0.0167\n" + command + "\n", n)); }
 
@@ -101,7 +103,7 @@ public class JobTests
     [Fact]
     public void A_second_fish_tail_while_one_runs_is_banked()
     {
-        var output = Host.Start(Host.Run + "key D\nwait 0.2\nkey W\nwait 5\nshow\n");
+        var output = Host.Start(Host.Run + BankFishTail + "show\n");
         Assert.Equal(1, Host.Count(output, "加速开"));
         Assert.Equal("x25", Host.Labels(output, "Speed").Last());
         Assert.Equal("x1", Host.Labels(output, "尾巴/数量文本").Last());
@@ -110,7 +112,7 @@ public class JobTests
     [Fact]
     public void A_banked_item_is_spent_by_its_button_once_its_effect_ends()
     {
-        var output = Host.Start(Host.Run + "key D\nwait 0.2\nkey W\nwait 5\nclick 尾巴\nkey A\nwait 11\nshow\nclick 尾巴\nshow\n");
+        var output = Host.Start(Host.Run + BankFishTail + "click 尾巴\nkey A\nwait 11\nshow\nclick 尾巴\nshow\n");
         Assert.Equal(2, Host.Count(output, "加速开"));
         Assert.Equal("x1", Host.Labels(output, "尾巴/数量文本").Single());
         Assert.Equal("x25", Host.Labels(output, "Speed").Last());
@@ -320,8 +322,7 @@ public class RunRuleTests
     [Fact]
     public void After_one_revive_the_next_failure_ends_the_run()
     {
-        const string leftTop = "key A\nwait 0.2\nkey A\nwait 0.2\nkey W\nwait 0.2\nkey W\n";
-        var output = Host.Start(Host.Run + leftTop + "wait 3\nclick ReviveButton\nwait 0.2\n" + leftTop + "wait 4\nshow\n");
+        var output = Host.Start(Host.Run + JobTests.LeftTop + "wait 3\nclick ReviveButton\nwait 0.2\n" + JobTests.LeftTop + "wait 4\nshow\n");
         Assert.Contains("继续游戏", output);
         var last = output.Substring(output.LastIndexOf("-- "));
         Assert.DoesNotContain("RevivePrompt", last);

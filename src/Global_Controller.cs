@@ -113,9 +113,12 @@ public class Global_Controller : MonoBehaviour
         // 游戏开始，重置全局记时
         if (GameStatrt) {
 			print ("游戏开始了，祝您游戏愉快！");
-			// Arming both random flags makes the next X and Y twist pick a fresh target.
+			// Arming both random flags, and dropping any leg in progress, makes the next X and Y
+			// twist pick a fresh target.
 			RandomMaterials = true;
 			RandomMaterials2 = true;
+			DoRandomMaterials = DoRandomMaterials2 = true;
+			MinusQOffsetX = AddQOffsetX = MinusQOffsetY = AddQOffsetY = false;
 			TwistSwitch = true;
 			QOffset.y = -10f;
 			// 后渲染物件是否未设置

@@ -289,8 +289,7 @@ public class MyAdManager : MonoBehaviour
         }
 
         /// <summary>
-        /// The reward is given on close whether or not the video finished; isComplete is not
-        /// checked.
+        /// The reward is given on close only when the video finished (isComplete).
         /// </summary>
         public void OnAdClose()
         {
@@ -298,7 +297,11 @@ public class MyAdManager : MonoBehaviour
             ToastManager.Instance.ShowToast("expressRewardAd close");
             rewardVideoAdLoadSuccess = false;
 
-            if (example.上次视频奖励广告播放原因 == "复活")
+            if (!isComplete)
+            {
+                // Closed or skipped before the end: no reward.
+            }
+            else if (example.上次视频奖励广告播放原因 == "复活")
             {
                 SceneUI.inst.DoContinue();
             }

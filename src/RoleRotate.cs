@@ -14,28 +14,29 @@ public class RoleRotate : MonoBehaviour
 
 	/// <summary>
 	/// Tilts the model up to 25 degrees toward the move direction while a move runs;
-	/// localEulerAngles wraps, so values above 335 count as small negative angles.
+	/// localEulerAngles wraps, so values above 180 count as negative angles, and each direction
+	/// stops only at its own limit, so a one-frame overshoot can still tilt back.
 	/// </summary>
 	public virtual void Update () {
 		if (Rolecontrol.Keydown) {
 			Guiwei = false;
 			if (Rolecontrol.KeyUpdown) {
-				if (this.transform.localEulerAngles.x < 25f || this.transform.localEulerAngles.x > 335f) {
+				if (this.transform.localEulerAngles.x > 335f || this.transform.localEulerAngles.x < 180f) {
 					this.transform.Rotate(Vector3.left * Time.deltaTime * (float)RotateSpeed);
 				}
 			}
 			if (Rolecontrol.KeyDowndown) {
-				if (this.transform.localEulerAngles.x < 25f || this.transform.localEulerAngles.x > 335f) {
+				if (this.transform.localEulerAngles.x < 25f || this.transform.localEulerAngles.x > 180f) {
 					this.transform.Rotate(Vector3.right * Time.deltaTime * (float)RotateSpeed);
 				}
 			}
 			if (Rolecontrol.KeyLeftdown) {
-				if (this.transform.localEulerAngles.y < 25f || this.transform.localEulerAngles.y > 335f) {
+				if (this.transform.localEulerAngles.y < 25f || this.transform.localEulerAngles.y > 180f) {
 					this.transform.Rotate(Vector3.up * Time.deltaTime * (float)RotateSpeed);
 				}
 			}
 			if (Rolecontrol.KeyRightdown) {
-				if (this.transform.localEulerAngles.y < 25f || this.transform.localEulerAngles.y > 335f) {
+				if (this.transform.localEulerAngles.y > 335f || this.transform.localEulerAngles.y < 180f) {
 					this.transform.Rotate(Vector3.down * Time.deltaTime * (float)RotateSpeed);
 				}
 			}

@@ -17,25 +17,25 @@ public class RotationToAnglle : MonoBehaviour
 	private bool Budeng = false;
 
 	/// <summary>
-	/// Eases toward Anglle only while all three axes differ from it, then snaps exactly onto it
-	/// once each axis is within 0.001 degrees.
+	/// Eases the local rotation toward Anglle while any axis differs from it, then snaps exactly
+	/// onto it once each axis is within 0.001 degrees.
 	/// </summary>
 	public virtual void Update () {
-		float x = Mathf.Abs(Anglle.x) - Mathf.Abs(this.transform.localEulerAngles.x);
-		float y = Mathf.Abs(Anglle.y) - Mathf.Abs(this.transform.localEulerAngles.y);
-		float z = Mathf.Abs(Anglle.z) - Mathf.Abs(this.transform.localEulerAngles.z);
+		float x = Mathf.DeltaAngle(this.transform.localEulerAngles.x, Anglle.x);
+		float y = Mathf.DeltaAngle(this.transform.localEulerAngles.y, Anglle.y);
+		float z = Mathf.DeltaAngle(this.transform.localEulerAngles.z, Anglle.z);
 		float ox = Mathf.Abs(x);
 		float oy = Mathf.Abs(y);
 		float oz = Mathf.Abs(z);
 		Quaternion target = Quaternion.Euler(Anglle.x, Anglle.y, Anglle.z);
-		if (this.transform.localEulerAngles.x != Anglle.x && this.transform.localEulerAngles.y != Anglle.y && this.transform.localEulerAngles.z != Anglle.z)
+		if (this.transform.localEulerAngles.x != Anglle.x || this.transform.localEulerAngles.y != Anglle.y || this.transform.localEulerAngles.z != Anglle.z)
 		{
 			Budeng = true;
 			over = false;
 			this.ox = false;
 			this.oy = false;
 			this.oz = false;
-			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, target, Time.deltaTime * 2f);
+			this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, target, Time.deltaTime * 2f);
 		}
 		if (ox < 0.001f)
 		{
@@ -52,7 +52,7 @@ public class RotationToAnglle : MonoBehaviour
 		if (this.ox && this.oy && this.oz && Budeng)
 		{
 			over = true;
-			this.transform.rotation = Quaternion.Euler(Anglle.x, Anglle.y, Anglle.z);
+			this.transform.localRotation = Quaternion.Euler(Anglle.x, Anglle.y, Anglle.z);
 			Budeng = false;
 		}
 	}

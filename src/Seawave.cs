@@ -17,20 +17,29 @@ public class Seawave : MonoBehaviour
 	// Token: 0x06000AC8 RID: 2760 RVA: 0x0004F6A4 File Offset: 0x0004D8A4
 	public virtual void Update()
 	{
-		// A new coroutine starts every frame an axis flag is set, so several can be pending at
-		// once, each doing one step.
-		if (this.x)
+		// A new coroutine starts every frame an axis flag is set, unless that axis's last one is
+		// still waiting at a bound, so each axis does one step a frame.
+		if (this.x && !this.Xwait)
 		{
+			this.Xwait = true;
 			base.StartCoroutine(this.CallX());
 		}
-		if (this.y)
+		if (this.y && !this.Ywait)
 		{
+			this.Ywait = true;
 			base.StartCoroutine(this.CallY());
 		}
-		if (this.z)
+		if (this.z && !this.Zwait)
 		{
+			this.Zwait = true;
 			base.StartCoroutine(this.CallZ());
 		}
+	}
+
+	// Deactivation stops a waiting coroutine, so each axis may start a new one.
+	public virtual void OnDisable()
+	{
+		this.Xwait = this.Ywait = this.Zwait = false;
 	}
 
 	// Token: 0x06000AC9 RID: 2761 RVA: 0x0004F6EF File Offset: 0x0004D8EF
@@ -57,6 +66,7 @@ public class Seawave : MonoBehaviour
 			this.Xpd = false;
 		}
 		this.XUpdate();
+		this.Xwait = false;
 		yield break;
 	}
 
@@ -74,6 +84,7 @@ public class Seawave : MonoBehaviour
 			this.Ypd = false;
 		}
 		this.YUpdate();
+		this.Ywait = false;
 		yield break;
 	}
 
@@ -91,6 +102,7 @@ public class Seawave : MonoBehaviour
 			this.Zpd = false;
 		}
 		this.ZUpdate();
+		this.Zwait = false;
 		yield break;
 	}
 
@@ -208,4 +220,7 @@ public class Seawave : MonoBehaviour
 
 	// Token: 0x04000B9F RID: 2975
 	private bool Zpd;
+
+	// Set while that axis's coroutine is pending.
+	private bool Xwait, Ywait, Zwait;
 }

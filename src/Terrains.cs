@@ -37,6 +37,7 @@ public class Terrains : MonoBehaviour
 		if (Rolecontrol.GameBack)
 		{
 			Terrains.difficulty = 0;
+			this.addpd = 0f;
 			base.transform.position = this.BeFormTransform;
 			this.UpdateTerrains = true;
 		}

@@ -11,7 +11,7 @@ public class test1 : MonoBehaviour
 		// Drawn at the top-left, 100 by 30 pixels, above the test2 button at y 70.
 		if (GUI.Button(new Rect(25f, 25f, 100f, 30f), "JS Call CS"))
 		{
-			base.gameObject.GetComponent("test2");
+			base.gameObject.GetComponent("test2").SendMessage("PrintTest");
 		}
 	}
 

@@ -162,6 +162,10 @@ public class JobTests
         Assert.NotEqual(0f, bend[1][0]);
         Assert.Equal(-10f, bend[1][1]);
         Assert.NotEqual(-10f, bend[2][1]);
+
+        // Back at the start screen after a long run, the next run's difficulty ramps again.
+        var again = Host.Start(Host.Run + "wait 12\nclick PauseButton\nclick RestartButton\nwait 0.5\ntype ann\nclick OkButton\nwait 1\nkey Space\nwait 0.5\nkey Space\nwait 8\nshow\n");
+        Assert.NotEqual(0f, Host.Vectors(again, "bend: ").Last()[0]);
     }
 
     [Fact]
@@ -284,6 +288,10 @@ public class JobTests
         var signpost = Host.Vectors(Host.Of(output, "Signpost"), "angles=");
         Assert.Equal(new[] { 30f, 45f, 10f }, signpost[1].Select(a => (float)System.Math.Round(a, 1)));
         Assert.Equal(0f, Host.Vectors(output, "盾牌: active=True position=").Single()[1], 1);
+
+        // Waiting at a bound, the sea still moves one step a frame afterwards.
+        var wave = Host.Vectors(Host.Start(Host.Playing + "set Sea Seawave.WaitTime 1\n" + string.Concat(Enumerable.Repeat("wait 0.05\nshow Sea\n", 120))), "Sea: active=True position=");
+        Assert.All(Enumerable.Range(1, wave.Length - 1), i => Assert.InRange(wave[i][0] - wave[i - 1][0], -0.14f, 0.14f));
     }
 
     [Fact]

@@ -39,6 +39,52 @@ public class RuleTests
         return go;
     }
 
+    [Fact]
+    public void A_start_pulse_during_a_twist_leg_picks_a_new_target_and_twists_on()
+    {
+        var global = new GameObject("Global").AddComponent<Global_Controller>();
+        global.SetGameDifficulty = true;
+        global.Gamedifficulty = 10;
+        Rolecontrol.GameOver = Rolecontrol.GamePreOver = Global_Controller.Esc = false;
+        UnityEngine.Random.InitState(1);
+        for (int pulse = 0; pulse < 2; pulse++)
+        {
+            Global_Controller.GameStatrt = true;
+            global.Update();
+            float x = global.QOffset.x;
+            for (int i = 0; i < 5; i++) global.Update();
+            Assert.NotEqual(x, global.QOffset.x);
+        }
+        Terrains.difficulty = 0;
+    }
+
+    [Fact]
+    public void A_reward_video_closed_before_its_end_gives_no_reward()
+    {
+        var ads = new GameObject("AdManager").AddComponent<MyAdManager>();
+        ads.上次视频奖励广告播放原因 = "加金币";
+        new GameObject("UI").AddComponent<SceneUI>().ShopCoin = new GameObject("ShopCoins").AddComponent<UILabel>();
+        PlayerPrefs.SetInt("Coins", 500);
+        var listener = (ByteDance.Union.ABURewardAdInteractionCallback)Activator.CreateInstance(typeof(MyAdManager).GetNestedType("RewardAdInteractionListener", BindingFlags.NonPublic), new object[] { ads });
+        listener.OnAdShow();
+        listener.OnSkippedVideo();
+        listener.OnAdClose();
+        Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+    }
+
+    [Fact]
+    public void A_turn_about_one_axis_settles_on_the_local_target_under_a_turned_parent()
+    {
+        var parent = new GameObject("Base");
+        parent.transform.localEulerAngles = new Vector3(0, 90, 0);
+        var sign = Child(parent, "Signpost").AddComponent<RotationToAnglle>();
+        sign.Anglle = new Vector3(0, 45, 0);
+        typeof(Time).GetProperty("deltaTime").SetValue(null, 1f / 60f);
+        for (int i = 0; i < 600; i++) sign.Update();
+        typeof(Time).GetProperty("deltaTime").SetValue(null, 0f);
+        Assert.Equal(45f, sign.transform.localEulerAngles.y, 2);
+    }
+
     static ItemsCollider Player()
     {
         var go = new GameObject("Player");

@@ -129,6 +129,12 @@ namespace UnityEngine
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
         public static float Clamp01(float f) { return f < 0 ? 0 : (f > 1 ? 1 : f); }
+        /// <summary>The shortest turn from current to target, in -180..180 degrees.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = ((target - current) % 360f + 360f) % 360f;
+            return d > 180f ? d - 360f : d;
+        }
     }
 
     public struct Rect

@@ -130,6 +130,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
+        public void SendMessage(string methodName) { go.SendMessage(methodName); }
 
         internal Component Copy() { return (Component)MemberwiseClone(); }
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Token: 0x02000140 RID: 320
 [Serializable]
 public class Seawave : MonoBehaviour
 {
-	// Token: 0x06000AC7 RID: 2759 RVA: 0x0004F68E File Offset: 0x0004D88E
 	public virtual void Start()
 	{
 		// Captured once; each enabled axis then oscillates between this start position minus Wave
@@ -14,7 +12,6 @@ public class Seawave : MonoBehaviour
 		this.selftransform = base.transform.position;
 	}
 
-	// Token: 0x06000AC8 RID: 2760 RVA: 0x0004F6A4 File Offset: 0x0004D8A4
 	public virtual void Update()
 	{
 		// A new coroutine starts every frame an axis flag is set, unless that axis's last one is
@@ -42,7 +39,6 @@ public class Seawave : MonoBehaviour
 		this.Xwait = this.Ywait = this.Zwait = false;
 	}
 
-	// Token: 0x06000AC9 RID: 2761 RVA: 0x0004F6EF File Offset: 0x0004D8EF
 	private float get_ani_power()
 	{
 		// Power is the step per 0.02 s frame, scaled by 1.25 and then by real frame time. For
@@ -50,7 +46,6 @@ public class Seawave : MonoBehaviour
 		return Time.deltaTime * (this.Power / 0.02f * 1.25f);
 	}
 
-	// Token: 0x06000ACA RID: 2762 RVA: 0x0004F708 File Offset: 0x0004D908
 	public virtual IEnumerator CallX()
 	{
 		// Past either bound the direction flip waits WaitTime whole seconds. The step below still
@@ -70,7 +65,6 @@ public class Seawave : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06000ACB RID: 2763 RVA: 0x0004F724 File Offset: 0x0004D924
 	public virtual IEnumerator CallY()
 	{
 		if (base.transform.position.y < this.selftransform.y - this.Wave.y)
@@ -88,7 +82,6 @@ public class Seawave : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06000ACC RID: 2764 RVA: 0x0004F740 File Offset: 0x0004D940
 	public virtual IEnumerator CallZ()
 	{
 		if (base.transform.position.z < this.selftransform.z - this.Wave.z)
@@ -106,7 +99,6 @@ public class Seawave : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x06000ACD RID: 2765 RVA: 0x0004F75C File Offset: 0x0004D95C
 	public virtual void XUpdate()
 	{
 		// Both blocks can run in one frame: after flipping at the upper bound, the second block
@@ -137,7 +129,6 @@ public class Seawave : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000ACE RID: 2766 RVA: 0x0004F83C File Offset: 0x0004DA3C
 	public virtual void YUpdate()
 	{
 		if (this.Ypd)
@@ -164,7 +155,6 @@ public class Seawave : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000ACF RID: 2767 RVA: 0x0004F91C File Offset: 0x0004DB1C
 	public virtual void ZUpdate()
 	{
 		if (this.Zpd)
@@ -191,34 +181,24 @@ public class Seawave : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000B96 RID: 2966
 	public bool x;
 
-	// Token: 0x04000B97 RID: 2967
 	public bool y;
 
-	// Token: 0x04000B98 RID: 2968
 	public bool z;
 
-	// Token: 0x04000B99 RID: 2969
 	public Vector3 Wave;
 
-	// Token: 0x04000B9A RID: 2970
 	public float Power;
 
-	// Token: 0x04000B9B RID: 2971
 	public int WaitTime;
 
-	// Token: 0x04000B9C RID: 2972
 	private Vector3 selftransform;
 
-	// Token: 0x04000B9D RID: 2973
 	private bool Xpd;
 
-	// Token: 0x04000B9E RID: 2974
 	private bool Ypd;
 
-	// Token: 0x04000B9F RID: 2975
 	private bool Zpd;
 
 	// Set while that axis's coroutine is pending.

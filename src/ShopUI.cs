@@ -1,14 +1,11 @@
 using UnityEngine;
 
-// Token: 0x02000142 RID: 322
 public class ShopUI : MonoBehaviour
 {
-	// Token: 0x06000AD5 RID: 2773 RVA: 0x00012C3E File Offset: 0x00010E3E
 	private void Start()
 	{
 	}
 
-	// Token: 0x06000AD6 RID: 2774 RVA: 0x0004FAC0 File Offset: 0x0004DCC0
 	private void Update()
 	{
 		int num = 0;

@@ -1,14 +1,11 @@
 using UnityEngine;
 
-// Token: 0x02000145 RID: 325
 public class SideItemPanelUI : MonoBehaviour
 {
-	// Token: 0x06000ADD RID: 2781 RVA: 0x00012C3E File Offset: 0x00010E3E
 	private void Start()
 	{
 	}
 
-	// Token: 0x06000ADE RID: 2782 RVA: 0x0004FB80 File Offset: 0x0004DD80
 	private void Update()
 	{
 		// Each child's name is the item key passed to GetGameIngItemNum.

@@ -1,16 +1,13 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000148 RID: 328
 [Serializable]
 public class SunTexture : MonoBehaviour
 {
-	// Token: 0x06000AE6 RID: 2790 RVA: 0x00012C3E File Offset: 0x00010E3E
 	public virtual void Start()
 	{
 	}
 
-	// Token: 0x06000AE7 RID: 2791 RVA: 0x0005004C File Offset: 0x0004E24C
 	public virtual void Update()
 	{
 		// One degree per second around world Y, independent of frame rate.
@@ -39,12 +36,9 @@ public class SunTexture : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000BA3 RID: 2979
 	public float MaxLinghtIntensity;
 
-	// Token: 0x04000BA4 RID: 2980
 	public float MinimalLinghtIntensity;
 
-	// Token: 0x04000BA5 RID: 2981
 	private int fh;
 }

@@ -1,11 +1,9 @@
 using System;
 using UnityEngine;
 
-// Token: 0x0200014A RID: 330
 [Serializable]
 public class Terrains : MonoBehaviour
 {
-	// Token: 0x06000AEB RID: 2795 RVA: 0x00050154 File Offset: 0x0004E354
 	public virtual void Start()
 	{
 		// Kept so GameBack can return the segment to its starting place.
@@ -18,7 +16,6 @@ public class Terrains : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000AEC RID: 2796 RVA: 0x000501B0 File Offset: 0x0004E3B0
 	public virtual void Update()
 	{
 		// UpdateTerrainsCall starts true, so every segment builds once when the game begins. The
@@ -61,7 +58,6 @@ public class Terrains : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000AED RID: 2797 RVA: 0x000502AC File Offset: 0x0004E4AC
 	public virtual void DoUpdateTerrains()
 	{
 		float x = 0f;
@@ -94,7 +90,6 @@ public class Terrains : MonoBehaviour
 		Terrains.UpdateTerrainsCall = false;
 	}
 
-	// Token: 0x06000AEE RID: 2798 RVA: 0x000503B0 File Offset: 0x0004E5B0
 	public virtual void DoUpdateTerrainsLine()
 	{
 		if (this.UpdateTerrains && this.straightline)
@@ -120,7 +115,6 @@ public class Terrains : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000AEF RID: 2799 RVA: 0x000504B4 File Offset: 0x0004E6B4
 	public virtual void OnTriggerExit(Collider Players)
 	{
 		// Recycles once the player is more than 50 past the segment origin. For example, a segment
@@ -135,27 +129,19 @@ public class Terrains : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000BAE RID: 2990
 	public GameObject[] TerrainsGOA = new GameObject[0];
 
-	// Token: 0x04000BAF RID: 2991
 	public Transform Player;
 
-	// Token: 0x04000BB0 RID: 2992
 	public bool straightline;
 
-	// Token: 0x04000BB1 RID: 2993
 	public static int difficulty;
 
-	// Token: 0x04000BB2 RID: 2994
 	public bool UpdateTerrains;
 
-	// Token: 0x04000BB3 RID: 2995
 	public static bool UpdateTerrainsCall = true;
 
-	// Token: 0x04000BB4 RID: 2996
 	private float addpd;
 
-	// Token: 0x04000BB5 RID: 2997
 	private Vector3 BeFormTransform;
 }

@@ -1,16 +1,13 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000146 RID: 326
 [Serializable]
 public class skycoins : MonoBehaviour
 {
-	// Token: 0x06000AE0 RID: 2784 RVA: 0x00012C3E File Offset: 0x00010E3E
 	public virtual void Start()
 	{
 	}
 
-	// Token: 0x06000AE1 RID: 2785 RVA: 0x0004FC44 File Offset: 0x0004DE44
 	public virtual void Update()
 	{
 		if (this.CloneCoins)
@@ -69,9 +66,7 @@ public class skycoins : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000BA0 RID: 2976
 	public GameObject Coins;
 
-	// Token: 0x04000BA1 RID: 2977
 	public bool CloneCoins;
 }

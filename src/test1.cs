@@ -1,11 +1,9 @@
 using System;
 using UnityEngine;
 
-// Token: 0x0200027C RID: 636
 [Serializable]
 public class test1 : MonoBehaviour
 {
-	// Token: 0x06000F79 RID: 3961 RVA: 0x0006BBA6 File Offset: 0x00069DA6
 	public virtual void OnGUI()
 	{
 		// Drawn at the top-left, 100 by 30 pixels, above the test2 button at y 70.
@@ -15,7 +13,6 @@ public class test1 : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000F7A RID: 3962 RVA: 0x00012e99 File Offset: 0x00011099
 	public virtual void testPrint()
 	{
 		MonoBehaviour.print("CS Call JS");

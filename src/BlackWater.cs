@@ -26,9 +26,8 @@ public class BlackWater : MonoBehaviour
         // 19, the current speed drops to 0 and movement stops.
         if (Rolecontrol.GameBack)//死亡后回到最初的原位置
         {
-            int forward = 33;
             Vector3 Position = this.transform.position;//this.transform获取本对象的Transform组件
-            Position.z = forward;
+            Position.z = 33;
             this.transform.position = Position;
             speed = 19f;//speed通过赋值来改变
             speed2 = 0;
@@ -40,14 +39,14 @@ public class BlackWater : MonoBehaviour
             // The target rises by 1 every 33 seconds while running and stops at 30, so from 13 it
             // takes 17 steps.
             TimeDist = (Time.time + 33);
-            speed += (float)1;
+            speed += 1f;
             print("污水的速度="+speed);
         }
 
         // Actual speed creeps toward the target by 0.05 per frame instead of jumping.
         if (speed2 < speed)
          {
-            speed2 +=(float)0.05;
+            speed2 += 0.05f;
 
         }        //黑水的移动
 

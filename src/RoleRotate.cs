@@ -22,22 +22,22 @@ public class RoleRotate : MonoBehaviour
 			Guiwei = false;
 			if (Rolecontrol.KeyUpdown) {
 				if (this.transform.localEulerAngles.x > 335f || this.transform.localEulerAngles.x < 180f) {
-					this.transform.Rotate(Vector3.left * Time.deltaTime * (float)RotateSpeed);
+					this.transform.Rotate(Vector3.left * Time.deltaTime * RotateSpeed);
 				}
 			}
 			if (Rolecontrol.KeyDowndown) {
 				if (this.transform.localEulerAngles.x < 25f || this.transform.localEulerAngles.x > 180f) {
-					this.transform.Rotate(Vector3.right * Time.deltaTime * (float)RotateSpeed);
+					this.transform.Rotate(Vector3.right * Time.deltaTime * RotateSpeed);
 				}
 			}
 			if (Rolecontrol.KeyLeftdown) {
 				if (this.transform.localEulerAngles.y < 25f || this.transform.localEulerAngles.y > 180f) {
-					this.transform.Rotate(Vector3.up * Time.deltaTime * (float)RotateSpeed);
+					this.transform.Rotate(Vector3.up * Time.deltaTime * RotateSpeed);
 				}
 			}
 			if (Rolecontrol.KeyRightdown) {
 				if (this.transform.localEulerAngles.y > 335f || this.transform.localEulerAngles.y < 180f) {
-					this.transform.Rotate(Vector3.down * Time.deltaTime * (float)RotateSpeed);
+					this.transform.Rotate(Vector3.down * Time.deltaTime * RotateSpeed);
 				}
 			}
 		}

@@ -397,107 +397,88 @@ public class Rolecontrol : MonoBehaviour
 		// When no move is in progress the targets are snapped to the 2.5 grid, so small drift from
 		// partial steps does not build up.
 		if(KeyLeftdown == false && KeyRightdown == false && KeyDowndown == false && KeyUpdown == false && BackToBefore == false) {
-			float x = Mathf.Round(PlayerPosition.x / 2.5f) * 2.5f;
-			PlayerPosition.x = x;
+			PlayerPosition.x = Mathf.Round(PlayerPosition.x / 2.5f) * 2.5f;
 			PlayerBeforePosition.x = Mathf.Round ( PlayerBeforePosition.x / 2.5f ) * 2.5f;
 		}
 		if(KeyLeftdown) {
 			if(transform.position.x < PlayerPosition.x) {
-				float op = PlayerPosition.x;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(PlayerPosition.x, transform.position.y, transform.position.z);
 				KeyLeftdown = false;
 				Keydown = false;
 			} else if(BackToBefore == false) {
-				float op = transform.position.x - 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x - 0.2f * MoveSpeed / 5f, transform.position.y, transform.position.z);
 			} else if(transform.position.x > PlayerBeforePosition.x) {
-				float op = PlayerBeforePosition.x;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(PlayerBeforePosition.x, transform.position.y, transform.position.z);
 				KeyLeftdown = false;
 				Keydown = false;
 				BackToBefore = false;
 				BackIsOk = true;
 			} else {
-				float op = transform.position.x + 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x + 0.2f * MoveSpeed / 5f, transform.position.y, transform.position.z);
 			}
 		}
 		if(KeyRightdown) {
 			if(transform.position.x > PlayerPosition.x) {
-				float op = PlayerPosition.x;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(PlayerPosition.x, transform.position.y, transform.position.z);
 				KeyRightdown = false;
 				Keydown = false;
 			} else if(BackToBefore == false) {
-				float op = transform.position.x + 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x + 0.2f * MoveSpeed / 5f, transform.position.y, transform.position.z);
 			} else if(transform.position.x < PlayerBeforePosition.x) {
-				float op = PlayerBeforePosition.x;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(PlayerBeforePosition.x, transform.position.y, transform.position.z);
 				KeyRightdown = false;
 				Keydown = false;
 				BackToBefore = false;
 				BackIsOk = true;
 			} else {
-				float op = transform.position.x - 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(op, transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x - 0.2f * MoveSpeed / 5f, transform.position.y, transform.position.z);
 			}
 		}
 		if(KeyUpdown) {
 			if(transform.position.y > PlayerPosition.y) {
-				float op = PlayerPosition.y;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, PlayerPosition.y, transform.position.z);
 				KeyUpdown = false;
 				Keydown = false;
 			} else if(BackToBefore == false) {
-				float op = transform.position.y + 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y + 0.2f * MoveSpeed / 5f, transform.position.z);
 			} else if(transform.position.y < PlayerBeforePosition.y) {
-				float op = PlayerBeforePosition.y;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, PlayerBeforePosition.y, transform.position.z);
 				KeyUpdown = false;
 				Keydown = false;
 				BackToBefore = false;
 				BackIsOk = true;
 			} else {
-				float op = transform.position.y - 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y - 0.2f * MoveSpeed / 5f, transform.position.z);
 			}
 		}
 		if(KeyDowndown) {
 			if(transform.position.y < PlayerPosition.y) {
-				float op = PlayerPosition.y;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, PlayerPosition.y, transform.position.z);
 				KeyDowndown = false;
 				Keydown = false;
 			} else if(BackToBefore == false) {
-				float op = transform.position.y - 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y - 0.2f * MoveSpeed / 5f, transform.position.z);
 			} else if(transform.position.y > PlayerBeforePosition.y) {
-				float op = PlayerBeforePosition.y;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, PlayerBeforePosition.y, transform.position.z);
 				KeyDowndown = false;
 				Keydown = false;
 				BackToBefore = false;
 				BackIsOk = true;
 			} else {
-				float op = transform.position.y + 0.2f * (float)MoveSpeed / 5f;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y + 0.2f * MoveSpeed / 5f, transform.position.z);
 			}
 		}
 		// A knockback slides back until it reaches the target z, or stops early when a StopBack
 		// trigger was hit.
 		if(CollisionToBack) {
 			if(transform.position.z <= PlayerPosition.z){
-				float op = PlayerPosition.z;
-				transform.position = new Vector3(transform.position.x, transform.position.y, op);
+				transform.position = new Vector3(transform.position.x, transform.position.y, PlayerPosition.z);
 				CollisionToBack = false;
 				Keydown = false;
 				BackIsOk = true;
 			} else {
 				if(StopBack == false) {
-					float op = transform.position.z - 0.2f * (float)MoveSpeed / 5f;
-					transform.position = new Vector3(transform.position.x, transform.position.y, op);
+					transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.2f * MoveSpeed / 5f);
 				} else {
 					StopBack = false;
 					CollisionToBack = false;
@@ -515,27 +496,23 @@ public class Rolecontrol : MonoBehaviour
 	public virtual void Fly () {
 		if(InSky) {
 			if(transform.position.y >= 14f) {
-				int op = 14;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, 14f, transform.position.z);
 			}
 			else {
 				if(BackLand == false) {
-					float op = transform.position.y + 0.2f;
-					transform.position = new Vector3(transform.position.x, op, transform.position.z);
+					transform.position = new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z);
 				}
 			}
 		}
 		if(BackLand) {
 			if(transform.position.y <= 6.5f) {
-				float op = 6.5f;
-				transform.position = new Vector3(transform.position.x, op, transform.position.z);
+				transform.position = new Vector3(transform.position.x, 6.5f, transform.position.z);
 				InSky = false;
 				BackLand = false;
 			}
 			else {
 				if(GameOverOrPreOver == false) {
-					float op = transform.position.y - 0.05f;
-					transform.position = new Vector3(transform.position.x, op, transform.position.z);
+					transform.position = new Vector3(transform.position.x, transform.position.y - 0.05f, transform.position.z);
 				}
 			}
 		}

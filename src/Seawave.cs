@@ -52,51 +52,48 @@ public class Seawave : MonoBehaviour
 		// runs only after that wait, because the coroutine resumes here.
 		if (base.transform.position.x < this.selftransform.x - this.Wave.x)
 		{
-			yield return new WaitForSeconds((float)this.WaitTime);
+			yield return new WaitForSeconds(this.WaitTime);
 			this.Xpd = true;
 		}
 		if (base.transform.position.x > this.selftransform.x + this.Wave.x)
 		{
-			yield return new WaitForSeconds((float)this.WaitTime);
+			yield return new WaitForSeconds(this.WaitTime);
 			this.Xpd = false;
 		}
 		this.XUpdate();
 		this.Xwait = false;
-		yield break;
 	}
 
 	public virtual IEnumerator CallY()
 	{
 		if (base.transform.position.y < this.selftransform.y - this.Wave.y)
 		{
-			yield return new WaitForSeconds((float)this.WaitTime);
+			yield return new WaitForSeconds(this.WaitTime);
 			this.Ypd = true;
 		}
 		if (base.transform.position.y > this.selftransform.y + this.Wave.y)
 		{
-			yield return new WaitForSeconds((float)this.WaitTime);
+			yield return new WaitForSeconds(this.WaitTime);
 			this.Ypd = false;
 		}
 		this.YUpdate();
 		this.Ywait = false;
-		yield break;
 	}
 
 	public virtual IEnumerator CallZ()
 	{
 		if (base.transform.position.z < this.selftransform.z - this.Wave.z)
 		{
-			yield return new WaitForSeconds((float)this.WaitTime);
+			yield return new WaitForSeconds(this.WaitTime);
 			this.Zpd = true;
 		}
 		if (base.transform.position.z > this.selftransform.z + this.Wave.z)
 		{
-			yield return new WaitForSeconds((float)this.WaitTime);
+			yield return new WaitForSeconds(this.WaitTime);
 			this.Zpd = false;
 		}
 		this.ZUpdate();
 		this.Zwait = false;
-		yield break;
 	}
 
 	public virtual void XUpdate()
@@ -105,9 +102,8 @@ public class Seawave : MonoBehaviour
 		// steps back at once.
 		if (this.Xpd)
 		{
-			float x = base.transform.position.x + this.get_ani_power();
 			Vector3 position = base.transform.position;
-			position.x = x;
+			position.x += this.get_ani_power();
 			base.transform.position = position;
 			// The bound check reads the new position, so the object may overshoot by up to one
 			// step before turning.
@@ -118,10 +114,9 @@ public class Seawave : MonoBehaviour
 		}
 		if (!this.Xpd)
 		{
-			float x2 = base.transform.position.x - this.get_ani_power();
-			Vector3 position2 = base.transform.position;
-			position2.x = x2;
-			base.transform.position = position2;
+			Vector3 position = base.transform.position;
+			position.x -= this.get_ani_power();
+			base.transform.position = position;
 			if (base.transform.position.x < this.selftransform.x - this.Wave.x)
 			{
 				this.Xpd = true;
@@ -133,9 +128,8 @@ public class Seawave : MonoBehaviour
 	{
 		if (this.Ypd)
 		{
-			float y = base.transform.position.y + this.get_ani_power();
 			Vector3 position = base.transform.position;
-			position.y = y;
+			position.y += this.get_ani_power();
 			base.transform.position = position;
 			if (base.transform.position.y > this.selftransform.y + this.Wave.y)
 			{
@@ -144,10 +138,9 @@ public class Seawave : MonoBehaviour
 		}
 		if (!this.Ypd)
 		{
-			float y2 = base.transform.position.y - this.get_ani_power();
-			Vector3 position2 = base.transform.position;
-			position2.y = y2;
-			base.transform.position = position2;
+			Vector3 position = base.transform.position;
+			position.y -= this.get_ani_power();
+			base.transform.position = position;
 			if (base.transform.position.y < this.selftransform.y - this.Wave.y)
 			{
 				this.Ypd = true;
@@ -159,9 +152,8 @@ public class Seawave : MonoBehaviour
 	{
 		if (this.Zpd)
 		{
-			float z = base.transform.position.z + this.get_ani_power();
 			Vector3 position = base.transform.position;
-			position.z = z;
+			position.z += this.get_ani_power();
 			base.transform.position = position;
 			if (base.transform.position.z > this.selftransform.z + this.Wave.z)
 			{
@@ -170,10 +162,9 @@ public class Seawave : MonoBehaviour
 		}
 		if (!this.Zpd)
 		{
-			float z2 = base.transform.position.z - this.get_ani_power();
-			Vector3 position2 = base.transform.position;
-			position2.z = z2;
-			base.transform.position = position2;
+			Vector3 position = base.transform.position;
+			position.z -= this.get_ani_power();
+			base.transform.position = position;
 			if (base.transform.position.z < this.selftransform.z - this.Wave.z)
 			{
 				this.Zpd = true;

@@ -9,29 +9,28 @@ public class SideItemPanelUI : MonoBehaviour
 	private void Update()
 	{
 		// Each child's name is the item key passed to GetGameIngItemNum.
-		foreach (object obj in base.transform)
+		foreach (Transform item in base.transform)
 		{
-			Transform transform = (Transform)obj;
-			int gameIngItemNum = Rolecontrol.GetGameIngItemNum(transform.name);
+			int count = Rolecontrol.GetGameIngItemNum(item.name);
 			// A count of zero or below hides the entry. A positive count shows it as, e.g., "x3".
-			if (gameIngItemNum > 0)
+			if (count > 0)
 			{
 				// Without a child named "数量文本" carrying a UILabel, the entry still shows but its
 				// count text is left as is.
-				Transform transform2 = transform.Find("数量文本");
-				if (transform2)
+				Transform countText = item.Find("数量文本");
+				if (countText)
 				{
-					UILabel component = transform2.GetComponent<UILabel>();
-					if (component)
+					UILabel label = countText.GetComponent<UILabel>();
+					if (label)
 					{
-						component.text = "x" + gameIngItemNum.ToString();
+						label.text = "x" + count.ToString();
 					}
 				}
-				transform.gameObject.SetActive(true);
+				item.gameObject.SetActive(true);
 			}
 			else
 			{
-				transform.gameObject.SetActive(false);
+				item.gameObject.SetActive(false);
 			}
 		}
 	}

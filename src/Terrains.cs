@@ -79,12 +79,11 @@ public class Terrains : MonoBehaviour
 			{
 				x = 2.5f;
 			}
-			float x2 = x;
 			Vector3 position = this.TerrainsGOA[i].transform.position;
-			position.x = x2;
+			position.x = x;
 			this.TerrainsGOA[i].transform.position = position;
-			((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).ChoseWayUp = true;
-			((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).DoGenerate();
+			this.TerrainsGOA[i].GetComponent<ChoseCoinWay>().ChoseWayUp = true;
+			this.TerrainsGOA[i].GetComponent<ChoseCoinWay>().DoGenerate();
 		}
 		this.UpdateTerrains = false;
 		Terrains.UpdateTerrainsCall = false;
@@ -94,21 +93,14 @@ public class Terrains : MonoBehaviour
 	{
 		if (this.UpdateTerrains && this.straightline)
 		{
-			UnityEngine.Debug.Log(string.Concat(new object[]
-			{
-				"直线地形生成:",
-				base.name,
-				" z=",
-				base.transform.position.z
-			}));
+			UnityEngine.Debug.Log("直线地形生成:" + base.name + " z=" + base.transform.position.z);
 			for (int i = 0; i < this.TerrainsGOA.Length; i++)
 			{
-				int x = 0;
 				Vector3 position = this.TerrainsGOA[i].transform.position;
-				position.x = (float)x;
+				position.x = 0f;
 				this.TerrainsGOA[i].transform.position = position;
-				((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).ChoseWayUp = true;
-				((ChoseCoinWay)this.TerrainsGOA[i].GetComponent(typeof(ChoseCoinWay))).DoGenerate();
+				this.TerrainsGOA[i].GetComponent<ChoseCoinWay>().ChoseWayUp = true;
+				this.TerrainsGOA[i].GetComponent<ChoseCoinWay>().DoGenerate();
 			}
 			this.UpdateTerrains = false;
 			Terrains.UpdateTerrainsCall = false;

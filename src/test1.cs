@@ -15,6 +15,6 @@ public class test1 : MonoBehaviour
 
 	public virtual void testPrint()
 	{
-		MonoBehaviour.print("CS Call JS");
+		print("CS Call JS");
 	}
 }

@@ -14,6 +14,6 @@ public class test2 : MonoBehaviour
 
 	private void PrintTest()
 	{
-		MonoBehaviour.print("JS Call CS");
+		print("JS Call CS");
 	}
 }

@@ -28,6 +28,6 @@ public class WayPositionHelper
         //==>  col -> x
         var col = idx % 3;
 
-        return new Vector2Int(x: (int)col, y: (int)row);
+        return new Vector2Int(x: col, y: (int)row);
     }
 }

@@ -50,16 +50,16 @@ public class ItemsCollider : MonoBehaviour {
         }
     }
     //道具调用接口
-    private void OnTriggerEnter(Collider Tragger) {//拍到道具
+    private void OnTriggerEnter(Collider other) {//拍到道具
 
         // Stone, Terrains and TerrainsStone only play a sound; Land kills, and Boat and BlackWater
         // kill unless a rocket is stored.
-        switch (Tragger.GetComponent<Collider>().tag) {
+        switch (other.tag) {
             case "Coins":
                 SceneUI.SceneCoin += 1;
                 Rolecontrol.当局吃到的金币数量 += 1;
                 SceneUI.CoinSound = true;
-                Tragger.gameObject.SetActive(false);
+                other.gameObject.SetActive(false);
                 break;
             case "BigCoins":
                 BigCoins();

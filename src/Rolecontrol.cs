@@ -518,8 +518,8 @@ public class Rolecontrol : MonoBehaviour
 		}
 	}
 
-	public virtual void OnTriggerEnter (Collider Tragger) {
-		if(Tragger.GetComponent<Collider>().tag == "Stone" && InSky == false) {
+	public virtual void OnTriggerEnter (Collider other) {
+		if(other.tag == "Stone" && InSky == false) {
 			if(Keydown == false) {
 				// Knockback distance grows with speed: at MoveSpeed 20 the player is pushed back 5
 				// * 20 / 10 = 10 units.
@@ -533,17 +533,17 @@ public class Rolecontrol : MonoBehaviour
 				BackToBefore = true;
 			}
 		}
-		if(Tragger.GetComponent<Collider>().tag == "TerrainsStone" && InSky == false) {
+		if(other.tag == "TerrainsStone" && InSky == false) {
 			PlayerPosition.z = transform.position.z - 5f * (MoveSpeed / 10f);
 			PlayerBeforePosition.z = transform.position.z;
 			Keydown = true;
 			CollisionToBack = true;
 		}
-		if(Tragger.GetComponent<Collider>().tag == "Terrains") {
+		if(other.tag == "Terrains") {
 			Keydown = true;
 			BackToBefore = true;
 		}
-		if (Tragger.GetComponent<Collider>().tag == "StopBack") {
+		if (other.tag == "StopBack") {
 			Keydown = true;
 			StopBack= true;
 		}

@@ -10,21 +10,21 @@ public class Shield : MonoBehaviour
 	{
 	}
 
-	private void OnTriggerEnter(Collider Tragger)
+	private void OnTriggerEnter(Collider other)
 	{
 		// Any of the three tags breaks the shield: it deactivates and raises SceneUI.StoneSound, a
 		// static flag read outside this class.
-		if (Tragger.GetComponent<Collider>().tag == "Stone")
+		if (other.tag == "Stone")
 		{
 			base.gameObject.SetActive(false);
 			SceneUI.StoneSound = true;
 		}
-		if (Tragger.GetComponent<Collider>().tag == "TerrainsStone")
+		if (other.tag == "TerrainsStone")
 		{
 			base.gameObject.SetActive(false);
 			SceneUI.StoneSound = true;
 		}
-		if (Tragger.GetComponent<Collider>().tag == "Terrains")
+		if (other.tag == "Terrains")
 		{
 			base.gameObject.SetActive(false);
 			SceneUI.StoneSound = true;

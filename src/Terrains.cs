@@ -107,11 +107,11 @@ public class Terrains : MonoBehaviour
 		}
 	}
 
-	public virtual void OnTriggerExit(Collider Players)
+	public virtual void OnTriggerExit(Collider other)
 	{
 		// Recycles once the player is more than 50 past the segment origin. For example, a segment
 		// at z 100 left at player z 160 jumps to z 300 and rebuilds.
-		if (this.Player.position.z > base.transform.position.z + 50f && Players.GetComponent<Collider>().tag == "Player")
+		if (this.Player.position.z > base.transform.position.z + 50f && other.tag == "Player")
 		{
 			float z = base.transform.position.z + 200f;
 			Vector3 position = base.transform.position;

@@ -14,14 +14,14 @@ public class ItemsCollider : MonoBehaviour {
     float TimeForFlyItem;
     float TimeForFishWei;
     float TimeForRocket;
-    bool Mangnet;
-    bool M;
+    bool Magnet;
+    bool MagnetOn;
     bool FlyItems;
-    bool F;
+    bool FlyItemOn;
     public bool FishWeis;
-    bool W;
+    bool FishWeiOn;
     bool Rockets;
-    bool R;
+    bool RocketOn;
 
     void Update() {
         // The shield is switched on one frame after pickup, so the trigger that picked it up never
@@ -31,7 +31,7 @@ public class ItemsCollider : MonoBehaviour {
             下一帧打开盾 = false;
         }
 
-        DoMangnet();//磁铁
+        DoMagnet();//磁铁
         DoFlyItems();//飞行器
         DoRockets();//火箭
         DoFishWeis();//磁加速
@@ -44,9 +44,9 @@ public class ItemsCollider : MonoBehaviour {
             FishWeiP.SetActive(false);
             FlyItemsP.SetActive(false);
             Rocket.SetActive(false);
-            // Clearing M, F, W and R here means the timers never fire afterwards, so nothing is
-            // subtracted from the zeroed AddSpeed.
-            Rockets = W = M = F = R = false;
+            // Clearing MagnetOn, FlyItemOn, FishWeiOn and RocketOn here means the timers never fire
+            // afterwards, so nothing is subtracted from the zeroed AddSpeed.
+            Rockets = FishWeiOn = MagnetOn = FlyItemOn = RocketOn = false;
         }
     }
     //道具调用接口
@@ -72,7 +72,7 @@ public class ItemsCollider : MonoBehaviour {
                 SceneUI.SmallVictorySound = true;
                 break;
             case "Magnet":
-                Mangnet = true;
+                Magnet = true;
                 break;
             case "QZ":
                 Database.QZ += 1;
@@ -159,7 +159,7 @@ public class ItemsCollider : MonoBehaviour {
     /// </summary>
     public void 调用道具效果(string name) {
         if (name == "磁铁") {
-            Open_Item_Mangnet();
+            Open_Item_Magnet();
         }
         else if (name == "螺旋桨") {
             Open_Item_FlyItem();
@@ -178,51 +178,51 @@ public class ItemsCollider : MonoBehaviour {
     /// </summary>
     public bool 道具是否生效中(string name) {
         if (name == "磁铁") {
-            return M;
+            return MagnetOn;
         }
         else if (name == "螺旋桨") {
-            return F;
+            return FlyItemOn;
         }
         else if (name == "盾牌") {
             return ShieldP.activeSelf;
         }
         else if (name == "尾巴") {
-            return W;
+            return FishWeiOn;
         }
         return false;
     }
 
 
-    void DoMangnet() {
-        if (Mangnet) {
+    void DoMagnet() {
+        if (Magnet) {
             // A second magnet while one is active is banked as a stored item and does not extend
             // the timer.
-            if (M) {
+            if (MagnetOn) {
                 Rolecontrol.AddGameIngItemNum("磁铁", 1);
-                Mangnet = false;
+                Magnet = false;
                 播放吃到道具音效("磁铁");
             }
             else {
-                Open_Item_Mangnet();
+                Open_Item_Magnet();
             }
         }
 
-        // Expiry runs only while M is true, so a stale TimeForMagnet has no effect.
-        if (Time.time > TimeForMagnet && M) {
+        // Expiry runs only while MagnetOn is true, so a stale TimeForMagnet has no effect.
+        if (Time.time > TimeForMagnet && MagnetOn) {
             MagnetCollider.SetActive(false);
-            M = false;
+            MagnetOn = false;
             print("磁铁关");
         }
     }
 
-    public void Open_Item_Mangnet() {
+    public void Open_Item_Magnet() {
         // Duration is 10 seconds plus the upgrade bonus, e.g. a bonus of 5 turns off 15 seconds
         // after pickup.
         TimeForMagnet = Time.time + 10 + SceneUI.MagnetTimeAdd;
         MagnetCollider.SetActive(true);
 
         SceneUI.MagnetSound = true;
-        Mangnet = false; M = true;
+        Magnet = false; MagnetOn = true;
         print("磁铁开");
     }
 
@@ -231,17 +231,17 @@ public class ItemsCollider : MonoBehaviour {
         if (Rockets) {
             TimeForRocket = Time.time + 10;
             Rockets = false;
-            R = true;
+            RocketOn = true;
             SceneUI.SmallVictorySound = true;
             print("火箭开");
         }
 
-        if (Time.time > TimeForRocket && R) {
+        if (Time.time > TimeForRocket && RocketOn) {
             Rocket.SetActive(false);
             // BackLand asks the runner to come down; InSky is not cleared here.
             Rolecontrol.BackLand = true;
             Rolecontrol.AddSpeed -= 10;
-            R = false;
+            RocketOn = false;
             print("火箭关");
         }
     }
@@ -258,7 +258,7 @@ public class ItemsCollider : MonoBehaviour {
     void DoFlyItems() {
         if(FlyItems) {
             // A second propeller while flying is banked, so the +5 speed is never applied twice.
-            if(F) {
+            if(FlyItemOn) {
                 Rolecontrol.AddGameIngItemNum("螺旋桨", 1);
                 FlyItems = false;
                 播放吃到道具音效("螺旋桨");
@@ -267,25 +267,25 @@ public class ItemsCollider : MonoBehaviour {
             }
         }
 
-        if(Time.time > TimeForFlyItem && F){
+        if(Time.time > TimeForFlyItem && FlyItemOn){
             FlyItemsP.SetActive(false);
             Rolecontrol.BackLand = true;
             // Must match the +5 in Open_Item_FlyItem or AddSpeed drifts after each flight.
             Rolecontrol.AddSpeed -= 5;//减去加速度
-            F = false;
+            FlyItemOn = false;
             print("飞行器关");
         }
     }
 
     public void Open_Item_FlyItem() {
         // Reopening while active only resets the end time; it still adds 5 speed, so callers
-        // should check F first.
+        // should check FlyItemOn first.
         TimeForFlyItem = Time.time + 10 + SceneUI.FlyItemTimeAdd;
         FlyItemsP.SetActive(true);
         Rolecontrol.AddSpeed += 5;//加上加速度
         Rolecontrol.InSky = true;
         SceneUI.SmallVictorySound = true;
-        FlyItems = false; F = true;
+        FlyItems = false; FlyItemOn = true;
         print("飞行器开");
     }
 
@@ -294,7 +294,7 @@ public class ItemsCollider : MonoBehaviour {
     void DoFishWeis() {
         if (FishWeis) {
             // A second tail while active is banked instead of stacking speed.
-            if (W) {
+            if (FishWeiOn) {
                 Rolecontrol.AddGameIngItemNum("尾巴", 1);
                 FishWeis = false;
                 播放吃到道具音效("螺旋桨");
@@ -304,10 +304,10 @@ public class ItemsCollider : MonoBehaviour {
             }
         }
 
-        if (Time.time > TimeForFishWei && W) {
+        if (Time.time > TimeForFishWei && FishWeiOn) {
             FishWeiP.SetActive(false);
             Rolecontrol.AddSpeed -= 5;//减去加速度
-            W = false;
+            FishWeiOn = false;
             print("磁加速关");
         }
     }
@@ -320,7 +320,7 @@ public class ItemsCollider : MonoBehaviour {
         if (!FishWeiP.activeSelf) {//没有的话加速
             FishWeiP.SetActive(true);
             Rolecontrol.AddSpeed += 5;//加上加速度
-            W = true;
+            FishWeiOn = true;
             print("加速开");
         }
         FishWeis = false;
@@ -335,7 +335,7 @@ public class ItemsCollider : MonoBehaviour {
             BigCoins();
         }
         if (Num == 1) {
-            Mangnet = true;
+            Magnet = true;
         }
         if (Num == 2) {
             this.Shield();

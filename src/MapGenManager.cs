@@ -25,21 +25,21 @@ public class MapGenManager : MonoBehaviour
     /// <summary>
     /// 可复用的步数（比如复用3步）
     /// </summary>
-    static int _nextCointWay_counter = 0;
+    static int _nextCoinWay_counter = 0;
     public int NextCoinWay() {
         // One choice is reused for 1 to 3 calls: roughly 9% get 3, 80% get 2, 10% get 1, since v
         // is 1 to 99.
-        if (_nextCointWay_counter-- <= 0) {//消耗完毕，重新生成
-            _nextCointWay_counter = 1;
+        if (_nextCoinWay_counter-- <= 0) {//消耗完毕，重新生成
+            _nextCoinWay_counter = 1;
             var v = Random.Range(1, 100);
             if (v < 10) {
-                _nextCointWay_counter =  3;
+                _nextCoinWay_counter =  3;
             }
             else if (v < 90) {
-                _nextCointWay_counter =  2;
+                _nextCoinWay_counter =  2;
             }
             else {
-                _nextCointWay_counter = 1;
+                _nextCoinWay_counter = 1;
             }
         }
         else {
@@ -50,10 +50,10 @@ public class MapGenManager : MonoBehaviour
         // otherwise the blank repeats.
         if (Random.Range(0, 100) < 出现空白金币的几率) {
             if (Random.value < 0.7) {
-                _nextCointWay_counter = 0;//马上重新生成(但是生成的概率较低)
+                _nextCoinWay_counter = 0;//马上重新生成(但是生成的概率较低)
             }
             else {
-                _nextCointWay_counter = 2;//再复用x步
+                _nextCoinWay_counter = 2;//再复用x步
             }
             下一个金币位置序号 = -1;
             return 下一个金币位置序号;
@@ -68,7 +68,7 @@ public class MapGenManager : MonoBehaviour
         var tmp = WayPositionHelper.index_to_xy(下一个金币位置序号);
 
         var l = new List<Vector2Int>();
-        foreach (var ele in WayPositionHelper.offest4) {
+        foreach (var ele in WayPositionHelper.offset4) {
             var v2 = tmp + ele;
             // Keeps only neighbours inside the 0 to 2 grid, so corners have fewer choices.
             if (v2.x >= 0 && v2.y >= 0 && v2.y <= 2 && v2.x <= 2) {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class WayPositionHelper
 {
-    public static Vector2Int[] offest4 =
+    public static Vector2Int[] offset4 =
     {
         new Vector2Int(0, 1),
         new Vector2Int(0, -1),

@@ -8,7 +8,7 @@ public class AlertSound : MonoBehaviour
 
     int num = 1;
 
-    bool jdkg = true;
+    bool canPlay = true;
 
     // Start is called before the first frame update
     void Start()
@@ -23,24 +23,24 @@ public class AlertSound : MonoBehaviour
         if (num < 5)
         {
             num++;
-            jdkg = true;
+            canPlay = true;
         }
     }
     void Update()
     {
-        if(jdkg& Rolecontrol.GameStar && !Rolecontrol.GameOverOrPreOver && !Rolecontrol.GameBack && !this.GetComponent<AudioSource>().isPlaying)
+        if(canPlay && Rolecontrol.GameStar && !Rolecontrol.GameOverOrPreOver && !Rolecontrol.GameBack && !this.GetComponent<AudioSource>().isPlaying)
         {
             StartCoroutine(WaitAndPrint());
             this.GetComponent<AudioSource>().clip = SoundForAlert;
             this.GetComponent<AudioSource>().Play();
             // Smaller Dist means louder: Dist 40 gives volume 0.6.
             this.GetComponent<AudioSource>().volume = (100f - SceneUI.Dist) / 100f;
-            jdkg = false;
+            canPlay = false;
         }
     }
     private void OnDisable()
     {
         num = 1;
-        jdkg = true;
+        canPlay = true;
     }
 }

@@ -29,7 +29,7 @@ public class Global_Controller : MonoBehaviour
 	public Material Blackwatermaterials;
 	public Vector3 QOffset;
 	public float Dist;
-	public static  bool GameStatrt;
+	public static  bool GameStart;
 	private bool RandomMaterials = false;
 	private bool RandomMaterials2 = false;
 	private bool DoRandomMaterials = true;
@@ -111,7 +111,7 @@ public class Global_Controller : MonoBehaviour
             ClearItemCall = false;
         }
         // 游戏开始，重置全局记时
-        if (GameStatrt) {
+        if (GameStart) {
 			print ("游戏开始了，祝您游戏愉快！");
 			// Arming both random flags, and dropping any leg in progress, makes the next X and Y
 			// twist pick a fresh target.
@@ -127,8 +127,8 @@ public class Global_Controller : MonoBehaviour
 			} else {
 				LaterRenderer ();
 			}
-			// Cleared after handling so the start setup runs once per GameStatrt pulse.
-			GameStatrt = false;
+			// Cleared after handling so the start setup runs once per GameStart pulse.
+			GameStart = false;
 		}
 		// 卷轴模式下才使用自定义材质设置（判断第一个材质是否为空）
 		if (ToonMaterials [0] == null) {
@@ -300,7 +300,7 @@ public class Global_Controller : MonoBehaviour
 			LaterRendererList [n].SetActive (false);
 			n++;
 		}
-		GameStatrt = false;
+		GameStart = false;
 		TwistSwitch = false;
 	}
 }

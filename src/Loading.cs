@@ -8,11 +8,11 @@ using System.Collections;
 public class Loading : MonoBehaviour
 {
     AsyncOperation async;
-    bool kg = false;
+    bool waitOver = false;
     public GameObject LandingObject;
     public UISlider slider;
     public float WaitForTime = 2f;
-    bool ls = true;
+    bool loadPending = true;
     bool LoadingOver;//确保加载场景程序只能唯一执行1次
 
     void Start()
@@ -37,19 +37,19 @@ public class Loading : MonoBehaviour
     IEnumerator WaitAndPrint(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        kg = true;
+        waitOver = true;
     }
 
 
     void Update()
     {
-        if (kg)
+        if (waitOver)
         {
-            if (ls)
+            if (loadPending)
             {
                 StartCoroutine(loadScene());
                 LandingObject.SetActive(true);
-                ls = false;
+                loadPending = false;
             }
             // Progress stops at 0.9 while activation is held, so the +0.1 is what lets the bar
             // reach 1 and release the scene.

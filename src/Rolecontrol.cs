@@ -166,7 +166,7 @@ public class Rolecontrol : MonoBehaviour
         每秒检查开局广告();
 
 		itemsCollider = GetComponent<ItemsCollider>();
-		Global_Controller.GameStatrt = true;
+		Global_Controller.GameStart = true;
 		TimeDist = AddTime;
 
 		// Starts the level speed timer one full AddTime (30 s) from now.

@@ -7,7 +7,7 @@ public class Terrains : MonoBehaviour
 	public virtual void Start()
 	{
 		// Kept so GameBack can return the segment to its starting place.
-		this.BeFormTransform = base.transform.position;
+		this.startPosition = base.transform.position;
 		ChoseCoinWay[] componentsInChildren = base.GetComponentsInChildren<ChoseCoinWay>();
 		this.TerrainsGOA = new GameObject[componentsInChildren.Length];
 		for (int i = 0; i < componentsInChildren.Length; i++)
@@ -24,18 +24,18 @@ public class Terrains : MonoBehaviour
 		{
 			this.UpdateTerrains = true;
 		}
-		// Each segment keeps its own addpd but difficulty is static and shared. With several
-		// segments it can rise more than once per 100 units. It stops increasing at 90.
-		if (Terrains.difficulty < 90 && Rolecontrol.GameStar && this.Player.position.z > this.addpd)
+		// Each segment keeps its own nextDifficultyZ but difficulty is static and shared. With
+		// several segments it can rise more than once per 100 units. It stops increasing at 90.
+		if (Terrains.difficulty < 90 && Rolecontrol.GameStar && this.Player.position.z > this.nextDifficultyZ)
 		{
-			this.addpd = this.Player.position.z + 100f;
+			this.nextDifficultyZ = this.Player.position.z + 100f;
 			Terrains.difficulty++;
 		}
 		if (Rolecontrol.GameBack)
 		{
 			Terrains.difficulty = 0;
-			this.addpd = 0f;
-			base.transform.position = this.BeFormTransform;
+			this.nextDifficultyZ = 0f;
+			base.transform.position = this.startPosition;
 			this.UpdateTerrains = true;
 		}
 		if (this.UpdateTerrains && Rolecontrol.GameStar)
@@ -133,7 +133,7 @@ public class Terrains : MonoBehaviour
 
 	public static bool UpdateTerrainsCall = true;
 
-	private float addpd;
+	private float nextDifficultyZ;
 
-	private Vector3 BeFormTransform;
+	private Vector3 startPosition;
 }

@@ -49,7 +49,7 @@ public class RuleTests
         UnityEngine.Random.InitState(1);
         for (int pulse = 0; pulse < 2; pulse++)
         {
-            Global_Controller.GameStatrt = true;
+            Global_Controller.GameStart = true;
             global.Update();
             float x = global.QOffset.x;
             for (int i = 0; i < 5; i++) global.Update();

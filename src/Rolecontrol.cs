@@ -167,9 +167,9 @@ public class Rolecontrol : MonoBehaviour
 
 		itemsCollider = GetComponent<ItemsCollider>();
 		Global_Controller.GameStart = true;
+		// Until a run starts and resets it, the next speed step falls due at AddTime (30 s).
 		TimeDist = AddTime;
 
-		// Starts the level speed timer one full AddTime (30 s) from now.
 		LeanTouch.OnFingerTap += delegate (Lean.Touch.LeanFinger finger) {
 			Debug.Log("点击");
         };

@@ -9,7 +9,7 @@ public class Seawave : MonoBehaviour
 	{
 		// Captured once; each enabled axis then oscillates between this start position minus Wave
 		// and plus Wave, e.g. start x 3 with Wave.x 1 swings between 2 and 4.
-		this.selftransform = base.transform.position;
+		this.startPosition = base.transform.position;
 	}
 
 	public virtual void Update()
@@ -50,15 +50,15 @@ public class Seawave : MonoBehaviour
 	{
 		// Past either bound the direction flip waits WaitTime whole seconds. The step below still
 		// runs only after that wait, because the coroutine resumes here.
-		if (base.transform.position.x < this.selftransform.x - this.Wave.x)
+		if (base.transform.position.x < this.startPosition.x - this.Wave.x)
 		{
 			yield return new WaitForSeconds(this.WaitTime);
-			this.Xpd = true;
+			this.Xrising = true;
 		}
-		if (base.transform.position.x > this.selftransform.x + this.Wave.x)
+		if (base.transform.position.x > this.startPosition.x + this.Wave.x)
 		{
 			yield return new WaitForSeconds(this.WaitTime);
-			this.Xpd = false;
+			this.Xrising = false;
 		}
 		this.XUpdate();
 		this.Xwait = false;
@@ -66,15 +66,15 @@ public class Seawave : MonoBehaviour
 
 	public virtual IEnumerator CallY()
 	{
-		if (base.transform.position.y < this.selftransform.y - this.Wave.y)
+		if (base.transform.position.y < this.startPosition.y - this.Wave.y)
 		{
 			yield return new WaitForSeconds(this.WaitTime);
-			this.Ypd = true;
+			this.Yrising = true;
 		}
-		if (base.transform.position.y > this.selftransform.y + this.Wave.y)
+		if (base.transform.position.y > this.startPosition.y + this.Wave.y)
 		{
 			yield return new WaitForSeconds(this.WaitTime);
-			this.Ypd = false;
+			this.Yrising = false;
 		}
 		this.YUpdate();
 		this.Ywait = false;
@@ -82,15 +82,15 @@ public class Seawave : MonoBehaviour
 
 	public virtual IEnumerator CallZ()
 	{
-		if (base.transform.position.z < this.selftransform.z - this.Wave.z)
+		if (base.transform.position.z < this.startPosition.z - this.Wave.z)
 		{
 			yield return new WaitForSeconds(this.WaitTime);
-			this.Zpd = true;
+			this.Zrising = true;
 		}
-		if (base.transform.position.z > this.selftransform.z + this.Wave.z)
+		if (base.transform.position.z > this.startPosition.z + this.Wave.z)
 		{
 			yield return new WaitForSeconds(this.WaitTime);
-			this.Zpd = false;
+			this.Zrising = false;
 		}
 		this.ZUpdate();
 		this.Zwait = false;
@@ -100,74 +100,74 @@ public class Seawave : MonoBehaviour
 	{
 		// Both blocks can run in one frame: after flipping at the upper bound, the second block
 		// steps back at once.
-		if (this.Xpd)
+		if (this.Xrising)
 		{
 			Vector3 position = base.transform.position;
 			position.x += this.get_ani_power();
 			base.transform.position = position;
 			// The bound check reads the new position, so the object may overshoot by up to one
 			// step before turning.
-			if (base.transform.position.x > this.selftransform.x + this.Wave.x)
+			if (base.transform.position.x > this.startPosition.x + this.Wave.x)
 			{
-				this.Xpd = false;
+				this.Xrising = false;
 			}
 		}
-		if (!this.Xpd)
+		if (!this.Xrising)
 		{
 			Vector3 position = base.transform.position;
 			position.x -= this.get_ani_power();
 			base.transform.position = position;
-			if (base.transform.position.x < this.selftransform.x - this.Wave.x)
+			if (base.transform.position.x < this.startPosition.x - this.Wave.x)
 			{
-				this.Xpd = true;
+				this.Xrising = true;
 			}
 		}
 	}
 
 	public virtual void YUpdate()
 	{
-		if (this.Ypd)
+		if (this.Yrising)
 		{
 			Vector3 position = base.transform.position;
 			position.y += this.get_ani_power();
 			base.transform.position = position;
-			if (base.transform.position.y > this.selftransform.y + this.Wave.y)
+			if (base.transform.position.y > this.startPosition.y + this.Wave.y)
 			{
-				this.Ypd = false;
+				this.Yrising = false;
 			}
 		}
-		if (!this.Ypd)
+		if (!this.Yrising)
 		{
 			Vector3 position = base.transform.position;
 			position.y -= this.get_ani_power();
 			base.transform.position = position;
-			if (base.transform.position.y < this.selftransform.y - this.Wave.y)
+			if (base.transform.position.y < this.startPosition.y - this.Wave.y)
 			{
-				this.Ypd = true;
+				this.Yrising = true;
 			}
 		}
 	}
 
 	public virtual void ZUpdate()
 	{
-		if (this.Zpd)
+		if (this.Zrising)
 		{
 			Vector3 position = base.transform.position;
 			position.z += this.get_ani_power();
 			base.transform.position = position;
-			if (base.transform.position.z > this.selftransform.z + this.Wave.z)
+			if (base.transform.position.z > this.startPosition.z + this.Wave.z)
 			{
-				this.Zpd = false;
+				this.Zrising = false;
 			}
 		}
-		if (!this.Zpd)
+		if (!this.Zrising)
 		{
 			Vector3 position = base.transform.position;
 			position.z -= this.get_ani_power();
 			base.transform.position = position;
-			if (base.transform.position.z < this.selftransform.z - this.Wave.z)
+			if (base.transform.position.z < this.startPosition.z - this.Wave.z)
 			{
-				this.Zpd = true;
+				this.Zrising = true;
 			}
 		}
 	}
@@ -184,13 +184,13 @@ public class Seawave : MonoBehaviour
 
 	public int WaitTime;
 
-	private Vector3 selftransform;
+	private Vector3 startPosition;
 
-	private bool Xpd;
+	private bool Xrising;
 
-	private bool Ypd;
+	private bool Yrising;
 
-	private bool Zpd;
+	private bool Zrising;
 
 	// Set while that axis's coroutine is pending.
 	private bool Xwait, Ywait, Zwait;

@@ -15,7 +15,7 @@ public class AlertSound : MonoBehaviour
     {
        
     }
-    private IEnumerator WaitAndPrint()
+    private IEnumerator WaitAndRearm()
     {
         yield return new WaitForSeconds(2f);
         // Re-arms only while num is below 5, so the alert plays at most five times until the
@@ -30,7 +30,7 @@ public class AlertSound : MonoBehaviour
     {
         if(canPlay && Rolecontrol.GameStar && !Rolecontrol.GameOverOrPreOver && !Rolecontrol.GameBack && !this.GetComponent<AudioSource>().isPlaying)
         {
-            StartCoroutine(WaitAndPrint());
+            StartCoroutine(WaitAndRearm());
             this.GetComponent<AudioSource>().clip = SoundForAlert;
             this.GetComponent<AudioSource>().Play();
             // Smaller Dist means louder: Dist 40 gives volume 0.6.

@@ -34,7 +34,7 @@ public class BeforeGameStar : MonoBehaviour
 
 
 
-    IEnumerator WaitAndPrint()
+    IEnumerator WaitAndStart()
     {
         yield return new WaitForSeconds(1);//等待一秒
         ToStar();
@@ -56,7 +56,7 @@ public class BeforeGameStar : MonoBehaviour
 
             //StartCoroutine可以协程异步，在本代码中指的是等待一秒后执行ToStar()
 
-            StartCoroutine(WaitAndPrint());
+            StartCoroutine(WaitAndStart());
             StoneBoon.SetBool("boon", true);
             CamerStar.SetBool("Star", true);
             // Water still waits for GameStar before it moves.

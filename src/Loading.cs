@@ -18,7 +18,7 @@ public class Loading : MonoBehaviour
     void Start()
     {
         LandingObject.SetActive(false);
-        StartCoroutine(WaitAndPrint(WaitForTime));
+        StartCoroutine(WaitAndLoad(WaitForTime));
         slider = GetComponent<UISlider>();
         slider.value = 0;
     }
@@ -34,7 +34,7 @@ public class Loading : MonoBehaviour
         }
     }
 
-    IEnumerator WaitAndPrint(float waitTime)
+    IEnumerator WaitAndLoad(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         waitOver = true;

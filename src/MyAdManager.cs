@@ -98,17 +98,11 @@ public class MyAdManager : MonoBehaviour
         LoadNormalRewardAdV();
         SetSplashUserData();
         LoadBannerAd();
-        return;
     }
 
     public void SetSplashUserData()
     {
-        string sdkAppId;
-        string sdkBannerId;
-
-        sdkAppId = "YOUR_APP_ID";
-        sdkBannerId = "";
-        ABUSplashAd.SetUserData(ABUAdnType.ABUAdnPangle, sdkAppId, sdkBannerId);
+        ABUSplashAd.SetUserData(ABUAdnType.ABUAdnPangle, "YOUR_APP_ID", "");
     }
     /// <summary>
     /// 加载激励广告
@@ -129,8 +123,7 @@ public class MyAdManager : MonoBehaviour
 
     private AndroidJavaObject getRewardVideoTTVideoOption()
     {
-        AndroidJavaObject mttVideoOption = mAdManager.Call<AndroidJavaObject>("getRewardTTVideoOption");
-        return mttVideoOption;
+        return mAdManager.Call<AndroidJavaObject>("getRewardTTVideoOption");
     }
 
     public bool CanShowRewardAd()
@@ -193,19 +186,13 @@ public class MyAdManager : MonoBehaviour
     public void LoadNormalRewardAdV()
     {
         Debug.Log("<Unity Log>...Load NormalReward Vertical");
-        string unitIDVertical = "";
-        unitIDVertical = 安卓竖屏激励广告ID;
-
-        LoadRewardAd(unitIDVertical, false);
+        LoadRewardAd(安卓竖屏激励广告ID, false);
     }
 
     public void LoadBannerAd()
     {
-        string unitID = "";
-        unitID = 安卓Banner广告ID;
-
         ABUBannerAd.LoadBannerAd(new ABUAdUnit.Builder()
-            .SetCodeId(unitID)
+            .SetCodeId(安卓Banner广告ID)
             .SetAutoRefreshTime(10)//刷新频率
             .SetImageAcceptedSize(320, 150)
             .Build(), new BannerAdCallback(this), new BannerAdInteractionCallback(this));

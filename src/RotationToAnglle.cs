@@ -24,9 +24,9 @@ public class RotationToAnglle : MonoBehaviour
 		float x = Mathf.DeltaAngle(this.transform.localEulerAngles.x, Anglle.x);
 		float y = Mathf.DeltaAngle(this.transform.localEulerAngles.y, Anglle.y);
 		float z = Mathf.DeltaAngle(this.transform.localEulerAngles.z, Anglle.z);
-		float ox = Mathf.Abs(x);
-		float oy = Mathf.Abs(y);
-		float oz = Mathf.Abs(z);
+		float absX = Mathf.Abs(x);
+		float absY = Mathf.Abs(y);
+		float absZ = Mathf.Abs(z);
 		Quaternion target = Quaternion.Euler(Anglle.x, Anglle.y, Anglle.z);
 		if (this.transform.localEulerAngles.x != Anglle.x || this.transform.localEulerAngles.y != Anglle.y || this.transform.localEulerAngles.z != Anglle.z)
 		{
@@ -37,15 +37,15 @@ public class RotationToAnglle : MonoBehaviour
 			this.oz = false;
 			this.transform.localRotation = Quaternion.Slerp(this.transform.localRotation, target, Time.deltaTime * 2f);
 		}
-		if (ox < 0.001f)
+		if (absX < 0.001f)
 		{
 			this.ox = true;
 		}
-		if (oy < 0.001f)
+		if (absY < 0.001f)
 		{
 			this.oy = true;
 		}
-		if (oz < 0.001f)
+		if (absZ < 0.001f)
 		{
 			this.oz = true;
 		}

@@ -367,7 +367,7 @@ public class SceneUI : MonoBehaviour
         print("开始游戏");
         StarSound = true;
         Boon = true;
-        StartCoroutine(WaitAndPrint());
+        StartCoroutine(WaitAndStartRun());
 
         StoneBoon.SetBool("boon", true);
         CameraOfBlack.SetBool("Star", true);
@@ -390,12 +390,12 @@ public class SceneUI : MonoBehaviour
     }
     #endregion
 
-    #region C
+    #region Coroutines
     /// <summary>
     /// The run begins one second after the start input. Counters reset here, not in _StartGame, so
     /// the last run's score stays visible during the delay.
     /// </summary>
-    IEnumerator WaitAndPrint()
+    IEnumerator WaitAndStartRun()
     {
         yield return new WaitForSeconds(1);
         Rolecontrol.GameStar = true;

@@ -122,6 +122,7 @@ public class JobTests
     public void The_track_recycles_places_coins_that_are_picked_up_and_clones_sky_coins()
     {
         var output = Host.Start(Host.Run + "key W\nwait 10\nshow\nset SkyCoins skycoins.CloneCoins true\nwait 0.1\nshow SkyCoin(Clone)\n");
+        Assert.DoesNotContain("bad command", output);
         Assert.Contains("直线地形生成:Segment0 z=250", output);
         Assert.Contains("sound: Coin", output);
         Assert.True(int.Parse(Host.Labels(output, "Coins").Last()) > 0);

@@ -10,8 +10,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        internal readonly int id = ++nextId;
+        internal static int nextId;
+        internal int id = ++nextId;
         string _name = "";
         public virtual string name { get { return _name; } set { _name = value; } }
 
@@ -132,7 +132,12 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
 
-        internal Component Copy() { return (Component)MemberwiseClone(); }
+        internal Component Copy()
+        {
+            var copy = (Component)MemberwiseClone();
+            copy.id = ++nextId;
+            return copy;
+        }
 
         // Points references into the copied hierarchy at their copies, as Instantiate does.
         internal void Remap(Dictionary<Object, Object> map)
